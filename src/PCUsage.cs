@@ -23,7 +23,7 @@ namespace logreco
         /// Appends a timestamped exception to err.txt in shift_jis. Its own failures are swallowed,
         /// so logging never throws back into the caller.
         /// </summary>
-        private void ErrLog(Exception ex)
+        internal void ErrLog(Exception ex)
         {
             try
             {
