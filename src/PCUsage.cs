@@ -259,40 +259,41 @@ namespace logreco
                 if (System.IO.File.Exists(strFolderPath + dtMonth.ToString("yyyyMM") + ".txt"))
                 {
                     string[] strLog = System.IO.File.ReadAllLines(strFolderPath + dtMonth.ToString("yyyyMM") + ".txt", Encoding.GetEncoding("shift_jis"));
-                    // An empty file or an empty first line returns from the whole method, so
-                    // today's row, the sort and the colouring are all skipped for this month.
-                    if (strLog.Length == 0 || strLog[0].Equals("")) return;
-
-                    for (int i = 0; i < strLog.Length; i++)
+                    // An empty file or an empty first line adds no rows from this file, but
+                    // today's row, the sort and the colouring still follow.
+                    if (strLog.Length > 0 && !strLog[0].Equals(""))
                     {
-
-                        string[] strArray = strLog[i].Split('\t');
-
-                        // Lines without exactly 145 tab-separated fields are skipped without
-                        // logging.
-                        if (strArray.Length == 145)
+                        for (int i = 0; i < strLog.Length; i++)
                         {
-                            DataGridViewRow row = new DataGridViewRow();
-                            row.CreateCells(dataGridView1);
-                            row.SetValues(
-                                strArray[0],
-                                strArray[1], strArray[2], strArray[3], strArray[4], strArray[5], strArray[6], strArray[7], strArray[8], strArray[9],
-                                strArray[10], strArray[11], strArray[12], strArray[13], strArray[14], strArray[15], strArray[16], strArray[17], strArray[18], strArray[19],
-                                strArray[20], strArray[21], strArray[22], strArray[23], strArray[24], strArray[25], strArray[26], strArray[27], strArray[28], strArray[29],
-                                strArray[30], strArray[31], strArray[32], strArray[33], strArray[34], strArray[35], strArray[36], strArray[37], strArray[38], strArray[39],
-                                strArray[40], strArray[41], strArray[42], strArray[43], strArray[44], strArray[45], strArray[46], strArray[47], strArray[48], strArray[49],
-                                strArray[50], strArray[51], strArray[52], strArray[53], strArray[54], strArray[55], strArray[56], strArray[57], strArray[58], strArray[59],
-                                strArray[60], strArray[61], strArray[62], strArray[63], strArray[64], strArray[65], strArray[66], strArray[67], strArray[68], strArray[69],
-                                strArray[70], strArray[71], strArray[72], strArray[73], strArray[74], strArray[75], strArray[76], strArray[77], strArray[78], strArray[79],
-                                strArray[80], strArray[81], strArray[82], strArray[83], strArray[84], strArray[85], strArray[86], strArray[87], strArray[88], strArray[89],
-                                strArray[90], strArray[91], strArray[92], strArray[93], strArray[94], strArray[95], strArray[96], strArray[97], strArray[98], strArray[99],
-                                strArray[100], strArray[101], strArray[102], strArray[103], strArray[104], strArray[105], strArray[106], strArray[107], strArray[108], strArray[109],
-                                strArray[110], strArray[111], strArray[112], strArray[113], strArray[114], strArray[115], strArray[116], strArray[117], strArray[118], strArray[119],
-                                strArray[120], strArray[121], strArray[122], strArray[123], strArray[124], strArray[125], strArray[126], strArray[127], strArray[128], strArray[129],
-                                strArray[130], strArray[131], strArray[132], strArray[133], strArray[134], strArray[135], strArray[136], strArray[137], strArray[138], strArray[139],
-                                strArray[140], strArray[141], strArray[142], strArray[143], strArray[144]
-                                );
-                            dataGridView1.Rows.Add(row);
+
+                            string[] strArray = strLog[i].Split('\t');
+
+                            // Lines without exactly 145 tab-separated fields are skipped without
+                            // logging.
+                            if (strArray.Length == 145)
+                            {
+                                DataGridViewRow row = new DataGridViewRow();
+                                row.CreateCells(dataGridView1);
+                                row.SetValues(
+                                    strArray[0],
+                                    strArray[1], strArray[2], strArray[3], strArray[4], strArray[5], strArray[6], strArray[7], strArray[8], strArray[9],
+                                    strArray[10], strArray[11], strArray[12], strArray[13], strArray[14], strArray[15], strArray[16], strArray[17], strArray[18], strArray[19],
+                                    strArray[20], strArray[21], strArray[22], strArray[23], strArray[24], strArray[25], strArray[26], strArray[27], strArray[28], strArray[29],
+                                    strArray[30], strArray[31], strArray[32], strArray[33], strArray[34], strArray[35], strArray[36], strArray[37], strArray[38], strArray[39],
+                                    strArray[40], strArray[41], strArray[42], strArray[43], strArray[44], strArray[45], strArray[46], strArray[47], strArray[48], strArray[49],
+                                    strArray[50], strArray[51], strArray[52], strArray[53], strArray[54], strArray[55], strArray[56], strArray[57], strArray[58], strArray[59],
+                                    strArray[60], strArray[61], strArray[62], strArray[63], strArray[64], strArray[65], strArray[66], strArray[67], strArray[68], strArray[69],
+                                    strArray[70], strArray[71], strArray[72], strArray[73], strArray[74], strArray[75], strArray[76], strArray[77], strArray[78], strArray[79],
+                                    strArray[80], strArray[81], strArray[82], strArray[83], strArray[84], strArray[85], strArray[86], strArray[87], strArray[88], strArray[89],
+                                    strArray[90], strArray[91], strArray[92], strArray[93], strArray[94], strArray[95], strArray[96], strArray[97], strArray[98], strArray[99],
+                                    strArray[100], strArray[101], strArray[102], strArray[103], strArray[104], strArray[105], strArray[106], strArray[107], strArray[108], strArray[109],
+                                    strArray[110], strArray[111], strArray[112], strArray[113], strArray[114], strArray[115], strArray[116], strArray[117], strArray[118], strArray[119],
+                                    strArray[120], strArray[121], strArray[122], strArray[123], strArray[124], strArray[125], strArray[126], strArray[127], strArray[128], strArray[129],
+                                    strArray[130], strArray[131], strArray[132], strArray[133], strArray[134], strArray[135], strArray[136], strArray[137], strArray[138], strArray[139],
+                                    strArray[140], strArray[141], strArray[142], strArray[143], strArray[144]
+                                    );
+                                dataGridView1.Rows.Add(row);
+                            }
                         }
                     }
                 }

@@ -121,6 +121,14 @@ namespace logreco
             Assert.Equal(Color.Blue, grid.Columns["18:00"].HeaderCell.Style.BackColor);
             Assert.Equal(Color.DarkGray, grid.Columns["10:00"].HeaderCell.Style.BackColor);
             Assert.Equal(Color.Gray, grid.Columns["15:00"].HeaderCell.Style.BackColor);
+
+            // A month file that begins with a blank line still gets today's row, coloured.
+            frmMain.Dispose();
+            WriteMonth(dtToday, "");
+            grid = Show().dataGridView1;
+            Assert.Equal(1, grid.RowCount);
+            Assert.Equal(dtToday.ToString("yyyy/MM/dd"), grid[0, 0].Value);
+            Assert.Equal(Color.LightBlue, grid["9:30", 0].Style.BackColor);
         }
 
         [Fact]
