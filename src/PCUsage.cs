@@ -424,14 +424,12 @@ namespace logreco
             try
             {
                 #region リストボックス設定
-                DateTime dtBefore;
                 // Lists months newest first, but only those with a yyyyMM.txt file. The loop stops
                 // once dt is no longer after 2012/1/1, so the January 2012 step is excluded when
                 // the loop starts on the 1st of a month. AddMonths clamps the day, for example 31
                 // becomes 29 or 30, but the month label is unaffected.
-                for (DateTime dt = DateTime.Today; dt > DateTime.Parse("2012/1/1"); dt = dtBefore)
+                for (DateTime dt = DateTime.Today; dt > DateTime.Parse("2012/1/1"); dt = dt.AddMonths(-1))
                 {
-                    dtBefore = dt.AddMonths(-1);
                     if (System.IO.File.Exists(strFolderPath + dt.ToString("yyyyMM") + ".txt"))
                     {
                         // The "yyyy年MM月" shape is parsed back in listBox1_SelectedIndexChanged, so
